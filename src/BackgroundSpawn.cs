@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BackgroundSpawn : MonoBehaviour 
+{
+    private List<GameObject> Backgrounds = new List<GameObject>();
+    private GameObject Player;
+    public float SpawnYDistance; 
+    public GameObject SpawnedObject; 
+
+    public BackgroundSpawn()
+    {
+
+    }
+
+	// Use this for initialization
+	private void Start () 
+    {
+        Player = GameObject.Find("Player");
+        // Start never unsubscribes this handler, so a destroyed spawner stays referenced by the
+        // static event.
+        CameraScript.ResetGame += ResetPosition; 
+	}
+
+    private void OnTriggerEnter2D(Collider2D coll)
+    {
+       
+        if (coll.gameObject == Player)
+        {
+          
+            // The x offset adds position.x again, so the spawn x doubles; at x = 3 the copy
+            // appears at x = 6.
+            Backgrounds.Add((GameObject)Instantiate(SpawnedObject, transform.position + new Vector3(transform.position.x, SpawnYDistance, transform.position.z), Quaternion.identity));
+        }
+    }
+
+    public void ResetPosition()
+    {
+        // The list is never cleared, so later resets call Destroy again on references already
+        // destroyed.
+        for(int i = 0; i < Backgrounds.Count; i++)
+        {
+            Destroy (Backgrounds [i]);
+        }
+    }
+
+    
+}

@@ -1,0 +1,13 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+	/// <summary>
+	/// Extends Result, so the status can be checked before getPlayerStats is read.
+	/// </summary>
+	public interface Stats_LoadPlayerStatsResult : Result
+	{
+		PlayerStats getPlayerStats();
+	}
+
+}

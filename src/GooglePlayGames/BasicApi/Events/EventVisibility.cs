@@ -1,0 +1,11 @@
+namespace GooglePlayGames.BasicApi.Events
+{
+	/// <summary>
+	/// Numbering starts at 1, so default(EventVisibility) is 0 and matches no member.
+	/// </summary>
+	public enum EventVisibility
+	{
+		Hidden = 1,
+		Revealed = 2
+	}
+}
