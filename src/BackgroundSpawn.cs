@@ -28,9 +28,7 @@ public class BackgroundSpawn : MonoBehaviour
         if (coll.gameObject == Player)
         {
           
-            // The x offset adds position.x again, so the spawn x doubles; at x = 3 the copy
-            // appears at x = 6.
-            Backgrounds.Add((GameObject)Instantiate(SpawnedObject, transform.position + new Vector3(transform.position.x, SpawnYDistance, transform.position.z), Quaternion.identity));
+            Backgrounds.Add((GameObject)Instantiate(SpawnedObject, transform.position + new Vector3(0, SpawnYDistance, 0), Quaternion.identity));
         }
     }
 

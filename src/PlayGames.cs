@@ -52,7 +52,7 @@ public class PlayGames : MonoBehaviour
 
     public static void ShowLeaderboardsUI()
     {
-        ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+        ((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(GPGSIds.leaderboard_leaderboard);
 
         // Only a signed-in user gets the player object removed after the leaderboard opens.
         if (Social.localUser.authenticated == true)
