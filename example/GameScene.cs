@@ -243,7 +243,7 @@ public class GameScene
         cameraScript.Menu = menu;
 
         // World
-        Background = Make("Background", null, 0, 8);
+        Background = Make("Background", null, 0.5f, 8);
         var backgroundPrefab = Engine.Prefab("Background");
         foreach (var background in new[] { Background, backgroundPrefab })
         {
@@ -277,7 +277,7 @@ public class GameScene
         var extraShip = Engine.Prefab("Extra Ship");
         extraShip.AddComponent<SpriteRenderer>().sprite = shipSprites[0];
         extraShip.AddComponent<MovingParts>().YIncrease = 1;
-        string[] pickUps = { "Double Score", "Double Speed", "Extra Ship", "Magnet" };
+        string[] pickUps = { "Double Score", "Double Speed", "Duplicate Ship", "Magnet" };
         for (int i = 0; i < 4; i++)
         {
             PickUpPrefabs[i] = Engine.Prefab(pickUps[i]);
