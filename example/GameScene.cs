@@ -93,7 +93,7 @@ public class GameScene
         return new[] { new Sprite(name + " 1"), new Sprite(name + " 2"), new Sprite(name + " 3") };
     }
 
-    static T Image<T>(GameObject go, Sprite sprite) where T : Component, new()
+    static T WithImage<T>(GameObject go, Sprite sprite) where T : Component, new()
     {
         go.AddComponent<Image>().sprite = sprite;
         return go.AddComponent<T>();
@@ -181,7 +181,7 @@ public class GameScene
         exp.StarAmounts = Sprites("Stars");
 
         PauseButton = Ui("Pause Button", Canvas);
-        var pause = Image<PauseGame>(PauseButton, new Sprite("Pause Up"));
+        var pause = WithImage<PauseGame>(PauseButton, new Sprite("Pause Up"));
         pause.ClickImage = new Sprite("Pause Down");
         pause.UnClickImage = PauseButton.GetComponent<Image>().sprite;
 
@@ -195,7 +195,7 @@ public class GameScene
         {
             ShipButtons[i] = Ui("Ship Button " + (i + 1), Panel);
             ((RectTransform)ShipButtons[i].transform).anchoredPosition = new Vector2(i * 300, 0);
-            scrolling.bttn[i] = Image<Button>(ShipButtons[i], shipSprites[i]);
+            scrolling.bttn[i] = WithImage<Button>(ShipButtons[i], shipSprites[i]);
         }
         var shipButton = ShipButtons[2].AddComponent<ShipButton>();
         shipButton.ShipColors = Sprites("Red Ship");
@@ -210,13 +210,13 @@ public class GameScene
         Credits.SetActive(false);
         CreditsButton = Ui("Credits Button", ShipMenu);
         Sound(CreditsButton, "Click", 0.2f);
-        var credits = Image<CreditScreenButton>(CreditsButton, new Sprite("Credits Up"));
+        var credits = WithImage<CreditScreenButton>(CreditsButton, new Sprite("Credits Up"));
         credits.PointerUpSprite = CreditsButton.GetComponent<Image>().sprite;
         credits.PointerDownSprite = new Sprite("Credits Down");
         credits.ShipMenu = ShipMenu;
         credits.CreditScreen = Credits;
         ShipImage = Ui("Ship Image", ShipMenu);
-        Image<HandleImage>(ShipImage, null);
+        WithImage<HandleImage>(ShipImage, null);
         Settings = Ui("Settings", ShipMenu);
         Sound(Settings, "Bloop", 0.2f);
         var settings = Settings.AddComponent<Settings>();
