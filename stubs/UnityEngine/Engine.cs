@@ -91,7 +91,7 @@ namespace UnityEngine
                 {
                     routines.Remove(r);
                 }
-                else if (routines.Contains(r) && frame >= r.ResumeFrame && Time.time >= r.ResumeAt - 1e-5)
+                else if (frame >= r.ResumeFrame && Time.time >= r.ResumeAt - 1e-5)
                 {
                     Step(r);
                 }
