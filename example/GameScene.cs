@@ -311,9 +311,9 @@ public class GameScene
         chunk.AddComponent<DestroyGameObjects>();
         Circle(chunk, 1, true);
         Planet(chunk, planetX, 12 + planetY);
-        var abilities = Make("Ability Spawner", chunk, 0, 15);
-        abilities.AddComponent<AbilitySpawner>().Abilities = PickUpPrefabs;
-        abilities.GetComponent<AbilitySpawner>().ChanceToSpawn = 1;
+        var abilities = Make("Ability Spawner", chunk, 0, 15).AddComponent<AbilitySpawner>();
+        abilities.Abilities = PickUpPrefabs;
+        abilities.ChanceToSpawn = 1;
         Make("Spawn Point", chunk, -1, 14).AddComponent<SpawnPoint>().SpawnedObject = CratePrefab;
         return chunk;
     }
