@@ -112,12 +112,12 @@ public class SaveObject : ScriptableObject
                 // FromJsonOverwrite fills this existing asset in place, because
                 // JsonUtility.FromJson cannot create a ScriptableObject.
                 JsonUtility.FromJsonOverwrite(s, this);
-                io = false;
             }
             else
             {
                 SetStartValues();
             }
+            io = false;
         }
         
     }

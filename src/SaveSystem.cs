@@ -46,6 +46,8 @@ public class SaveSystem : MonoBehaviour
     {
         saveFile.io = true;
         loadIndicator.SetActive(true);
+        // Wait a frame so that Score.HighScoreCheck, also called on death, sets the new best first.
+        yield return null;
         saveFile.Save();
         while (saveFile.io)
         {

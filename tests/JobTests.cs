@@ -95,6 +95,7 @@ public class JobTests : SceneTest
         Assert.True(Of<AudioSource>(Scene.Player).isPlaying);
         Assert.Equal("Last flight - " + score.ToString("#") + " Zms" + System.Environment.NewLine + "Best flight - " + Mathf.RoundToInt(score) + " Zms",
             Of<Text>(Scene.HighScoreText).text);
+        Engine.Frame(Dt);
         Assert.True(File.Exists(Path.Combine(Folder, "save.json")));
         Assert.Equal(Scene.Player.transform.position.y, Scene.FurthestMarker.transform.position.y);
         Assert.Equal(0, Of<Spawning>(Scene.GameManager).SpawnedLevels);
@@ -358,21 +359,23 @@ public class JobTests : SceneTest
     {
         Assert.Equal(1, PlayerPrefs.GetInt("LoadGame"));
         Of<CurrencyCount>(Scene.CoinArea).Currency = 5;
-        Score.HighScore = 1000;
         Of<SpriteRenderer>(Scene.Player).sprite = Of<Image>(Scene.ShipButtons[2]).sprite;
         RunUntil(() => Ship.PlayerSpeed == 0);
+        Engine.Frame(Dt);
+        int best = Score.HighScore;
+        Assert.True(best > 0);
         var exp = Of<ExpBar>(Scene.ExpSlider);
         float carried = exp.CurrentExp + exp.CurrentLevelExp;
         var save = JsonDocument.Parse(File.ReadAllText(Path.Combine(Folder, "save.json"))).RootElement;
         Assert.Equal(carried, save.GetProperty("CurrentExp").GetSingle());
-        Assert.Equal(1000, save.GetProperty("Highscore").GetInt32());
+        Assert.Equal(best, save.GetProperty("Highscore").GetInt32());
         Assert.Equal(5, save.GetProperty("CurrentCrates").GetInt32());
         Assert.Equal(10, save.GetProperty("CurrentExpIncrease").GetSingle());
 
         Scene = GameScene.Load();
         Engine.Frame(Dt);
         Assert.Equal(carried, Of<ExpBar>(Scene.ExpSlider).CurrentExp);
-        Assert.Equal(1000, Score.HighScore);
+        Assert.Equal(best, Score.HighScore);
         Assert.Equal(5, Of<CurrencyCount>(Scene.CoinArea).Currency);
         Assert.Equal("Ship 3", Of<SpriteRenderer>(Scene.Player).sprite.name);
         Assert.False(Scene.Loading.activeSelf);

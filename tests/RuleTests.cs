@@ -95,8 +95,19 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void OnlyALaterLaunchLoadsAndASaveWithoutAShipGetsTheStartingShip()
+    public void OnlyALaterLaunchLoadsAndAMissingOrShiplessSaveGetsStartValues()
     {
+        var output = new StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
+        Scene = GameScene.Load();
+        Of<ExpBar>(Scene.ExpSlider).CurrentLevel = 4;
+        Engine.Frame(Dt);
+        System.Console.SetOut(console);
+        Assert.Equal(1, Of<ExpBar>(Scene.ExpSlider).CurrentLevel);
+        Assert.False(Scene.Loading.activeSelf);
+        Assert.Contains("Load Complete", output.ToString());
+
         File.Delete(Path.Combine(Folder, "PlayerPrefs.json"));
         File.WriteAllText(Path.Combine(Folder, "save.json"), "{\"CurrentLevel\": 3, \"Highscore\": 50, \"CurrentShip\": {\"instanceID\": 0}}");
         Scene = GameScene.Load();
