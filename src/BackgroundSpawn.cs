@@ -17,10 +17,14 @@ public class BackgroundSpawn : MonoBehaviour
 	private void Start () 
     {
         Player = GameObject.Find("Player");
-        // Start never unsubscribes this handler, so a destroyed spawner stays referenced by the
-        // static event.
+        // OnDestroy unsubscribes it again.
         CameraScript.ResetGame += ResetPosition; 
 	}
+
+    private void OnDestroy()
+    {
+        CameraScript.ResetGame -= ResetPosition;
+    }
 
     private void OnTriggerEnter2D(Collider2D coll)
     {

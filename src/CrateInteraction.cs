@@ -39,8 +39,8 @@ public class CrateInteraction : MonoBehaviour
 
 	private void StartMagnet()
 	{
-        // Each Magnet event starts another coroutine; an earlier one can turn Pull off before a
-        // later duration ends.
+        // A later Magnet event restarts the pull, so it lasts its full duration.
+        StopCoroutine("Magnetic");
         StartCoroutine("Magnetic"); 
 	}
     

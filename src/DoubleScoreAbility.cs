@@ -33,6 +33,8 @@ public class DoubleScoreAbility : MonoBehaviour
     {
         // Hidden, not destroyed, so the AudioSource on this object can finish playing first.
         GetComponent<SpriteRenderer>().enabled = false;
+        // Collected once only, whatever else enters while the sound plays.
+        GetComponent<Collider2D>().enabled = false;
         PickUpSound.Play();
         yield return new WaitForSeconds(PickUpSound.clip.length);
         Destroy(gameObject);

@@ -35,6 +35,8 @@ public class DoubleSpeedAbility : MonoBehaviour
     {
         // Stays alive but hidden until the pickup sound finishes, then removes itself.
         GetComponent<SpriteRenderer>().enabled = false;
+        // Collected once only, whatever else enters while the sound plays.
+        GetComponent<Collider2D>().enabled = false;
         PickUpSfx.Play();
 
         yield return new WaitForSeconds(PickUpSfx.clip.length);

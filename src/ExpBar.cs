@@ -102,7 +102,8 @@ public class ExpBar : MonoBehaviour
     {
         LvlUpSfx.Play();
         CurrentLevel = CurrentLevel + 1;
-        CurrentExp = 0;
+        // The spent exp comes off the carried exp, since the score stays in CurrentLevelExp.
+        CurrentExp = CurrentExp - maxExp;
 
         
         // CurrentLevel / 5 is integer division, so Floor has nothing to round: levels 5–9 give 1

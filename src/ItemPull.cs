@@ -16,8 +16,8 @@ public class ItemPull : MonoBehaviour
 
 	{
         Player = GameObject.Find("Player");	
-        // GetComponentInParent checks this object first, so Crate is this transform.
-        Crate = GetComponentInParent<Transform>(); 
+        // The crate is the parent; this pull area sits at its centre and moves with it.
+        Crate = transform.parent; 
 	}
 
     private void Update()
@@ -34,7 +34,7 @@ public class ItemPull : MonoBehaviour
         Crate.transform.position = Vector3.MoveTowards(transform.position, Player.transform.position, step);
       
 
-        // Moves the parent to follow, since the step moved only this object.
+        // This object is at the crate's centre, so the crate stays where the step put it.
         transform.parent.position = transform.position; 
     }
 }

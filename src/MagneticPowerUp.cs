@@ -44,6 +44,8 @@ public class MagneticPowerUp : MonoBehaviour
     {
         PickupSfx.Play();
         GetComponent<SpriteRenderer>().enabled = false;
+        // Collected once only, whatever else enters while the effect lasts.
+        GetComponent<Collider2D>().enabled = false;
         // AbilityDuration only times the sound here; how long the magnet lasts is up to the
         // subscribers.
         yield return new WaitForSeconds(AbilityDuration);

@@ -31,7 +31,10 @@ public class PlanetPull : MonoBehaviour
 
         // Entry distance is the zero point: the pull starts at 0 on the edge and grows as the ship
         // closes in.
-        MaxDistance = Vector3.Distance(transform.position, Player.transform.position);
+        if (collision == Player.GetComponent<Collider2D>())
+        {
+            MaxDistance = Vector3.Distance(transform.position, Player.transform.position);
+        }
 
 
     }

@@ -53,7 +53,11 @@ public class PlayerAbilities : MonoBehaviour
         gameObject.GetComponent<PlayerMovement>().PlayerSpeed = gameObject.GetComponent<PlayerMovement>().PlayerSpeed * 2;
         
         yield return new WaitForSeconds(AbilityDuration);
-        gameObject.GetComponent<PlayerMovement>().PlayerSpeed = 1;
+        // A crashed or paused ship stays at 0.
+        if (gameObject.GetComponent<PlayerMovement>().PlayerSpeed != 0)
+        {
+            gameObject.GetComponent<PlayerMovement>().PlayerSpeed = 1;
+        }
 
     }
 

@@ -63,18 +63,18 @@ public class PlayerController : MonoBehaviour
                 foreach (Touch touch in Input.touches)
                 {
                     Ray ray = Camera.main.ScreenPointToRay(touch.position);
-                    // Only touches that land on a collider are handled, so a finger lifted over
-                    // empty space skips the release code below.
+                    // Only touches that land on a collider are handled, but a finger lifted or
+                    // cancelled over empty space still reaches the release code below.
                     hit = Physics2D.Raycast(ray.origin, ray.direction * 100);
                     Debug.DrawLine(ray.origin, ray.direction * 100, Color.black);
 
-                    if (hit.collider != null)
+                    if (hit.collider != null || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         print(hit.collider);
-                        GameObject newPlanetHit = hit.transform.gameObject;
+                        GameObject newPlanetHit = hit.collider != null ? hit.transform.gameObject : null;
 
 
-                        if (newPlanetHit.GetComponent<PlanetMovement>() != null)
+                        if (newPlanetHit != null && newPlanetHit.GetComponent<PlanetMovement>() != null)
                         {
                             print("recipient");
 
@@ -214,9 +214,9 @@ public class PlayerController : MonoBehaviour
 
                             }
                         }
-                        // Releasing frees whichever slot the lifting touch is nearest to, and
+                        // Releasing or cancelling frees whichever slot the touch is nearest to, and
                         // turns that planet's dragging off.
-                        if (touch.phase == TouchPhase.Ended)
+                        if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                         {
                             //once touch is no longer on the screen
 
@@ -281,7 +281,7 @@ public class PlayerController : MonoBehaviour
 
                         }
 
-                        if (touch.phase == TouchPhase.Canceled)
+                        if (touch.phase == TouchPhase.Canceled && newPlanetHit != null)
                         {
                             // A cancelled touch notifies the planet by message; the planet need
                             // not handle it.

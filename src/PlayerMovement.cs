@@ -107,7 +107,7 @@ public class PlayerMovement : MonoBehaviour
     public IEnumerator DoubleSpeed()
     {
         // Not stacked: the end of any boost resets to the base speed, so an overlapping boost ends
-        // when the first one runs out.
+        // when the first one runs out. A crashed or paused ship stays at 0.
         PlayerSpeed = PlayerSpeed * 2;
 
         PlayerSfx.Stop();
@@ -119,7 +119,10 @@ public class PlayerMovement : MonoBehaviour
         PlayerSfx.clip = StandardMovementClip;
         PlayerSfx.Play();
 
-        PlayerSpeed = MaxPlayerSpeed;
+        if (PlayerSpeed != 0)
+        {
+            PlayerSpeed = MaxPlayerSpeed;
+        }
 
 
 

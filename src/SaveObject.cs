@@ -26,6 +26,8 @@ public class SaveObject : ScriptableObject
     public float BaseLevel;
     [SerializeField]
     public Sprite CurrentShip;
+    [SerializeField]
+    public string CurrentShipName;
 
     [SerializeField]
     public int CurrentCrates;
@@ -50,6 +52,7 @@ public class SaveObject : ScriptableObject
         // BaseLevel holds ExpBar.oldLevelUpExp, not a level number.
         BaseLevel = GameObject.Find("Exp Slider").GetComponent<ExpBar>().oldLevelUpExp;
         CurrentShip = GameObject.Find("Player").GetComponent<SpriteRenderer>().sprite; 
+        CurrentShipName = CurrentShip.name;
         CurrentCrates = GameObject.Find("Coin Area").GetComponent<CurrencyCount>().Currency;
         Highscore = GameObject.Find("GameManager").GetComponent<Score>().HighScore;
 
@@ -110,8 +113,13 @@ public class SaveObject : ScriptableObject
             {
                 string s = File.ReadAllText(path);
                 // FromJsonOverwrite fills this existing asset in place, because
-                // JsonUtility.FromJson cannot create a ScriptableObject.
+                // JsonUtility.FromJson cannot create a ScriptableObject. Sprites are saved as ids
+                // that hold for one session only, so StartingShip is kept and the ship is found
+                // again by its saved name.
+                Sprite startingShip = StartingShip;
                 JsonUtility.FromJsonOverwrite(s, this);
+                StartingShip = startingShip;
+                CurrentShip = System.Array.Find(Resources.FindObjectsOfTypeAll<Sprite>(), sprite => sprite.name == CurrentShipName);
             }
             else
             {

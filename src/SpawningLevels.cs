@@ -62,8 +62,8 @@ public class SpawningLevels : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        // Counts this chunk as passed before choosing the next difficulty.
-        if(CallNewLevel != null)
+        // Counts this chunk as passed, once, before choosing the next difficulty.
+        if(CallNewLevel != null && HasSpawned == false)
         {
             CallNewLevel();
         }
@@ -161,6 +161,11 @@ public class SpawningLevels : MonoBehaviour
     {
         PassedLevels = 0;
         HasSpawned = false;
+    }
+
+    void OnDestroy()
+    {
+        PlayerMovement.DeadPlayer -= ResetGame;
     }
 
 }

@@ -58,6 +58,10 @@ public class JobTests : SceneTest
         Assert.False(planet.CanMove);
         Assert.Equal(Color.white, Of<SpriteRenderer>(body).color);
         Assert.False(Of<AudioSource>(core).isPlaying);
+
+        Engine.Frame(Dt, Finger(0, TouchPhase.Began, moved));
+        Engine.Frame(Dt, Finger(0, TouchPhase.Ended, moved + new Vector3(0, 5, 0)));
+        Assert.False(planet.CanMove);
     }
 
     [Fact]
@@ -164,6 +168,7 @@ public class JobTests : SceneTest
         var look = chunk.GetComponentInChildren<PlanetLook>();
         Assert.Contains(Of<SpriteRenderer>(look.gameObject).sprite, look.PlanetLooks);
         Scene.Run(0.5f);
+        Visit(Scene.StartChunk);
         Assert.Equal(1, spawning.SpawnedLevels);
     }
 
@@ -206,6 +211,7 @@ public class JobTests : SceneTest
         }
 
         var doubleScore = PickUp(0);
+        Visit(doubleScore);
         Assert.Equal(2, Score.Multiplier);
         Assert.True(Of<AudioSource>(doubleScore).isPlaying);
         Scene.Run(0.6f);
@@ -213,7 +219,7 @@ public class JobTests : SceneTest
         Assert.Equal(1, Score.Multiplier);
 
         var sfx = Of<AudioSource>(Scene.Player);
-        PickUp(1);
+        Visit(PickUp(1));
         Assert.Equal(6, Ship.PlayerSpeed);
         Assert.Equal(Ship.SpeedUpClip, sfx.clip);
         Scene.Run(0.6f);
@@ -235,7 +241,10 @@ public class JobTests : SceneTest
         Assert.True(Of<AudioSource>(magnet).isPlaying);
         Scene.Run(0.5f);
         Assert.False(magnet);
+        PickUp(3);
         Scene.Run(2);
+        Assert.True(pull.activeSelf);
+        Scene.Run(1.1f);
         Assert.False(pull.activeSelf);
     }
 
@@ -262,6 +271,9 @@ public class JobTests : SceneTest
         RunUntil(() => pulled.transform.position.x != before.x, 1);
         Assert.Equal(4 * Dt, Vector3.Distance(before, pulled.transform.position), 1e-4);
         Assert.True(pulled.transform.position.x < before.x);
+        before = pulled.transform.position;
+        Engine.Frame(Dt);
+        Assert.Equal(4 * Dt, Vector3.Distance(before, pulled.transform.position), 1e-4);
     }
 
     [Fact]
@@ -278,12 +290,13 @@ public class JobTests : SceneTest
         Score.ScoreAmount = 60;
         Engine.Frame(Dt);
         Assert.Equal(2, exp.CurrentLevel);
-        Assert.Equal(0, exp.CurrentExp);
         Assert.Equal(110, exp.maxExp);
         Assert.Equal(110, slider.maxValue);
         Assert.True(Of<AudioSource>(Scene.ExpSlider).isPlaying);
         Assert.Equal(exp.Ranks[1], Of<Image>(exp.Rank).sprite);
         Assert.Equal(exp.StarAmounts[1], Of<Image>(exp.Stars).sprite);
+        Engine.Frame(Dt);
+        Assert.Equal(40 + Score.ScoreAmount - 100, slider.value, 1e-3);
     }
 
     [Fact]
@@ -292,6 +305,8 @@ public class JobTests : SceneTest
         var pause = Of<PauseGame>(Scene.PauseButton);
         var body = Of<Rigidbody2D>(Scene.Player);
         body.velocity = new Vector2(0.5f, 0.25f);
+        Ship.DoubleSpeedAbilityDuration = 0.2f;
+        Ship.DoubleSpeedAbility();
         pause.PauseClick();
         Assert.Equal(pause.ClickImage, Of<Image>(Scene.PauseButton).sprite);
         pause.PausePressed();
@@ -437,5 +452,10 @@ public class JobTests : SceneTest
         Assert.Equal((2f, 6f, 1, 0), (Score.Multiplier, Ship.PlayerSpeed, on, off));
         Scene.Run(1.05f);
         Assert.Equal((1f, 1f, 1, 1), (Score.Multiplier, Ship.PlayerSpeed, on, off));
+
+        abilities.DoubleSpeedAbility();
+        Of<PauseGame>(Scene.PauseButton).PausePressed();
+        Scene.Run(1.05f);
+        Assert.Equal(0, Ship.PlayerSpeed);
     }
 }

@@ -40,7 +40,10 @@ public class RuleTests : SceneTest
         Assert.Equal(exp.Backgrounds[2], Of<Image>(exp.Background).sprite);
         Assert.Equal(exp.Hexagons[2], Of<Image>(exp.Hexagon).sprite);
 
-        Score.ScoreAmount = 115;
+        Score.ScoreAmount = 214;
+        Engine.Frame(Dt);
+        Assert.Equal(5, exp.CurrentLevel);
+        Score.ScoreAmount = 215;
         Engine.Frame(Dt);
         Assert.Equal((6, 15f, 130f), (exp.CurrentLevel, exp.ExpIncrease, exp.maxExp));
     }
@@ -109,7 +112,7 @@ public class RuleTests : SceneTest
         Assert.Contains("Load Complete", output.ToString());
 
         File.Delete(Path.Combine(Folder, "PlayerPrefs.json"));
-        File.WriteAllText(Path.Combine(Folder, "save.json"), "{\"CurrentLevel\": 3, \"Highscore\": 50, \"CurrentShip\": {\"instanceID\": 0}}");
+        File.WriteAllText(Path.Combine(Folder, "save.json"), "{\"CurrentLevel\": 3, \"Highscore\": 50, \"CurrentShip\": {\"instanceID\": 0}, \"StartingShip\": {\"instanceID\": 1}}");
         Scene = GameScene.Load();
         Engine.Frame(Dt);
         Assert.Equal(0, Score.HighScore);
@@ -120,7 +123,7 @@ public class RuleTests : SceneTest
         Engine.Frame(Dt);
         Assert.Equal(50, Score.HighScore);
         Assert.Equal(3, Of<ExpBar>(Scene.ExpSlider).CurrentLevel);
-        Assert.Equal(Of<SaveSystem>(Scene.GameManager).saveFile.StartingShip, Of<SpriteRenderer>(Scene.Player).sprite);
+        Assert.Equal("Ship 1", Of<SpriteRenderer>(Scene.Player).sprite?.name);
     }
 
     [Fact]

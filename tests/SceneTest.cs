@@ -53,6 +53,21 @@ public abstract class SceneTest : IDisposable
     }
 
     /// <summary>
+    /// A second body, a small trigger, enters what stands at that object for one frame.
+    /// </summary>
+    protected void Visit(GameObject at)
+    {
+        var visitor = new GameObject("Visitor");
+        visitor.AddComponent<Rigidbody2D>();
+        var circle = visitor.AddComponent<CircleCollider2D>();
+        circle.radius = 0.1f;
+        circle.isTrigger = true;
+        visitor.transform.position = at.transform.position;
+        Engine.Frame(Dt);
+        UnityEngine.Object.Destroy(visitor);
+    }
+
+    /// <summary>
     /// Flies into the planet on the path and waits until the menu is up.
     /// </summary>
     protected void CrashAndWaitForMenu()

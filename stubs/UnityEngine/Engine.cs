@@ -27,11 +27,13 @@ namespace UnityEngine
             public IEnumerator Steps;
             public double ResumeAt;
             public int ResumeFrame;
+            public string Name;
         }
 
         /// <summary>
         /// Destroys every object, clears the static fields of the game's classes, as a domain
-        /// reload does, and the engine's own state, then builds the new scene.
+        /// reload does, and the engine's own state, then builds the new scene. Instance ids go on
+        /// counting, as they hold for one session only.
         /// </summary>
         public static void LoadScene(Assembly scripts, Action build)
         {
@@ -49,7 +51,6 @@ namespace UnityEngine
             }
             Objects.Clear();
             ById.Clear();
-            NextId = 0;
             routines.Clear();
             contacts.Clear();
             frame = 0;
@@ -221,11 +222,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps)
+        internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps, string name = null)
         {
-            var r = new Routine { Owner = owner, Steps = steps };
+            var r = new Routine { Owner = owner, Steps = steps, Name = name };
             routines.Add(r);
             Step(r);
+        }
+
+        internal static void StopRoutines(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(r => r.Owner == owner && r.Name == name);
         }
 
         static void Step(Routine r)

@@ -177,7 +177,15 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            Engine.StartRoutine(this, (IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null));
+            Engine.StartRoutine(this, (IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null), methodName);
+        }
+
+        /// <summary>
+        /// Stops the coroutines of this script started by that name.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopRoutines(this, methodName);
         }
 
         public static void print(object message)

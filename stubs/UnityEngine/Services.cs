@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the data folder, PlayerPrefs, JsonUtility and Social.
+// Stand-in for the Unity engine: the data folder, PlayerPrefs, JsonUtility, Resources and Social.
 // Host calls: Application.persistentDataPath can be set to another folder.
 using System;
 using System.Collections.Generic;
@@ -110,6 +110,17 @@ namespace UnityEngine
                     field.SetValue(objectToOverwrite, value.Deserialize(field.FieldType));
                 }
             }
+        }
+    }
+
+    public static class Resources
+    {
+        /// <summary>
+        /// Every live object of the type that the scene has loaded.
+        /// </summary>
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            return Engine.ById.Values.OfType<T>().Where(o => o).ToArray();
         }
     }
 
