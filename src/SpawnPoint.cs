@@ -7,8 +7,8 @@ public class SpawnPoint : MonoBehaviour
     private void Start()
     {
         // Parented here, so the spawned copy moves with and is destroyed with this point.
-        GameObject asdf = Instantiate(SpawnedObject, transform.position, Quaternion.identity);
-        asdf.transform.parent = gameObject.transform;
+        GameObject clone = Instantiate(SpawnedObject, transform.position, Quaternion.identity);
+        clone.transform.parent = gameObject.transform;
 
     }
 
