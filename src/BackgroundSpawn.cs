@@ -32,7 +32,7 @@ public class BackgroundSpawn : MonoBehaviour
         if (coll.gameObject == Player)
         {
           
-            Backgrounds.Add((GameObject)Instantiate(SpawnedObject, transform.position + new Vector3(0, SpawnYDistance, 0), Quaternion.identity));
+            Backgrounds.Add(Instantiate(SpawnedObject, transform.position + new Vector3(0, SpawnYDistance, 0), Quaternion.identity));
         }
     }
 
